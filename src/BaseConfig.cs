@@ -13,9 +13,11 @@ public class BaseConfig : IConfig, ICloneable, INotifyPropertyChanged
     public virtual void Merge(IConfig other)
     {
         if (other is BaseConfig otherConf) {
-            // Only the properties declared on BaseConfig are copied, so values added by derived
-            // types are not carried over.
-            var props = typeof(BaseConfig).GetProperties();
+            // The properties of the most derived type that both objects share are copied, so a
+            // derived type's own values are carried over when both are of that type.
+            var type = GetType();
+            while (!type.IsInstanceOfType(otherConf)) type = type.BaseType!;
+            var props = type.GetProperties();
             foreach (var prop in props) {
                 if (prop.CanRead && prop.CanWrite) {
                     var val = prop.GetValue(otherConf);

@@ -70,9 +70,7 @@ public static class ConfigExtensions
 
         try
         {
-            // Uses the cache, so after a first load this returns the cached object and does not
-            // reread the file.
-            var loadedConfig = ConfigManager.Load<T>(path, true);
+            var loadedConfig = ConfigManager.Load<T>(path, false);
             config.Merge(loadedConfig);
         }
         catch
