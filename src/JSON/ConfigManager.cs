@@ -25,7 +25,7 @@ public static class ConfigManager
     {
         // A cached entry of another type is ignored and replaced with a load for T.
         if (useCache && _configCache.TryGetValue(path, out var cached) && cached is T typedCached)
-            return typedCached;
+            return WithPath(typedCached, path);
 
         var instance = JsonConfig<T>.Load(path);
         
@@ -40,7 +40,7 @@ public static class ConfigManager
         if (useCache)
             _configCache[path] = instance;
             
-        return instance;
+        return WithPath(instance, path);
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public static class ConfigManager
     public static async Task<T> LoadAsync<T>(string path, bool useCache = true) where T : class, new()
     {
         if (useCache && _configCache.TryGetValue(path, out var cached) && cached is T typedCached)
-            return typedCached;
+            return WithPath(typedCached, path);
 
         var config = await JsonConfig<T>.LoadAsync(path);
         if (config == null)
@@ -61,7 +61,7 @@ public static class ConfigManager
         if (useCache)
             _configCache[path] = config;
             
-        return config;
+        return WithPath(config, path);
     }
 
     /// <summary>
@@ -141,6 +141,15 @@ public static class ConfigManager
     {
         _configCache.Clear();
         _typeConfigCache.Clear();
+    }
+
+    /// <summary>
+    /// 记录配置对象的加载路径
+    /// </summary>
+    private static T WithPath<T>(T config, string path)
+    {
+        if (config is BaseConfig baseConfig) baseConfig.ConfigPath = path;
+        return config;
     }
 
     private static string GetDefaultConfigPath<T>() where T : BaseConfig, new()
