@@ -25,8 +25,7 @@ public class JsonConfig<T> : IDisposable where T : class, new()
     public JsonConfig(string path)
     {
         ConfigPath = path;
-        // Every instance built from a path starts a file watcher; static Load and LoadAsync build
-        // one per call and never dispose it.
+        // Every instance built from a path starts a file watcher.
         EnableHotReload();
     }
 
@@ -118,7 +117,7 @@ public class JsonConfig<T> : IDisposable where T : class, new()
     {
         // A missing file yields null, whereas an unreadable or malformed file throws.
         if (!CheckFile(path)) return null;
-        var config = new JsonConfig<T>(path);
+        var config = new JsonConfig<T> { ConfigPath = path };
         return config.Load();
     }
 
@@ -140,7 +139,7 @@ public class JsonConfig<T> : IDisposable where T : class, new()
     public static async Task<T?> LoadAsync(string path)
     {
         if (!CheckFile(path)) return null;
-        var config = new JsonConfig<T>(path);
+        var config = new JsonConfig<T> { ConfigPath = path };
         return await config.LoadAsync();
     }
 
@@ -173,8 +172,8 @@ public class JsonConfig<T> : IDisposable where T : class, new()
         {
             if (_fileWatcher != null) return;
 
-            // A bare file name has no directory part, giving "", which FileSystemWatcher rejects.
-            _fileWatcher = new FileSystemWatcher(Path.GetDirectoryName(ConfigPath) ?? "")
+            // The full path gives a bare file name its directory too.
+            _fileWatcher = new FileSystemWatcher(Path.GetDirectoryName(Path.GetFullPath(ConfigPath)) ?? "")
             {
                 Filter = Path.GetFileName(ConfigPath),
                 NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.Size
