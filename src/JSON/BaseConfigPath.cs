@@ -5,8 +5,8 @@ using System.IO;
 namespace Config.JSON;
 
 /// <summary>
-/// Maps short config keys to file names; known keys return a bare relative file name, unknown keys
-/// a full path under the current directory's "config" folder.
+/// Maps short config keys to file names; every key gives a full path under the current directory's
+/// "config" folder.
 /// </summary>
 public static class BaseConfigPath
 {
@@ -35,8 +35,8 @@ public static class BaseConfigPath
         // Lookup is case- and whitespace-insensitive: " SYS " resolves like "sys". A null name
         // throws here.
         name = name.ToLower().Trim();
-        // Example: "plc" becomes CurrentDirectory/config/plc.config.json, whereas "sys" yields
-        // just "sys.config.json", resolved against the working directory when read.
-        return ConfigPaths.TryGetValue(name, out var path) ? path : Path.Combine(Environment.CurrentDirectory, RootFolder, $"{name}.config.json");
+        // Example: "plc" becomes CurrentDirectory/config/plc.config.json, and "sys"
+        // CurrentDirectory/config/sys.config.json.
+        return Path.Combine(Environment.CurrentDirectory, RootFolder, ConfigPaths.TryGetValue(name, out var path) ? path : $"{name}.config.json");
     }
 }

@@ -8,15 +8,15 @@ using Newtonsoft.Json;
 namespace Config.JSON;
 
 /// <summary>
-/// Holds configs by Key (case-insensitive) and their file paths by Key (case-sensitive); the two
-/// dictionaries have separate locks, so a key matching only by case can find a config but no path.
+/// Holds configs and their file paths by Key (both case-insensitive); the two dictionaries have
+/// separate locks.
 /// </summary>
 public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
 {
     private readonly object _configDictLock = new();
     private readonly object _configPathDictLock = new();
     private readonly Dictionary<string, T> _configDict = new(StringComparer.OrdinalIgnoreCase);
-    private readonly Dictionary<string, string> _configPathDict = new();
+    private readonly Dictionary<string, string> _configPathDict = new(StringComparer.OrdinalIgnoreCase);
     private FileSystemWatcher? _fileWatcher;
     private bool _hotReloadEnabled;
 
