@@ -124,14 +124,10 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
                 return null;
             }
 
-            // The config is stored before its path is recorded; with Ignore mode the path is still
-            // overwritten even though the config was not.
+            // The config is stored before its path is recorded; Ignore mode keeps an existing path.
             SetConfig(config, mode);
 
-            lock (_configPathDictLock)
-            {
-                _configPathDict[config.Key] = filePath;
-            }
+            SetConfigFilePath(config, filePath, mode != LoadMode.Ignore);
 
             return config;
         }
@@ -170,10 +166,7 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
 
             SetConfig(config, mode);
 
-            lock (_configPathDictLock)
-            {
-                _configPathDict[config.Key] = filePath;
-            }
+            SetConfigFilePath(config, filePath, mode != LoadMode.Ignore);
 
             return config;
         }
@@ -189,11 +182,10 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
     /// </summary>
     public void SaveFile()
     {
-        // Iterates both dictionaries without taking their locks, so concurrent changes during a
-        // save can throw.
-        foreach (var config in _configDict.Values)
+        // Iterates copies taken under the locks, so concurrent changes during a save are not seen.
+        foreach (var config in GetConfigs())
         {
-            if (_configPathDict.TryGetValue(config.Key, out var filePath))
+            if (GetConfigFilePath(config.Key) is { Length: > 0 } filePath)
             {
                 SaveConfig(config, filePath);
             }
@@ -205,9 +197,9 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
     /// </summary>
     public async Task SaveFileAsync()
     {
-        foreach (var config in _configDict.Values)
+        foreach (var config in GetConfigs())
         {
-            if (_configPathDict.TryGetValue(config.Key, out var filePath))
+            if (GetConfigFilePath(config.Key) is { Length: > 0 } filePath)
             {
                 await SaveConfigAsync(config, filePath);
             }
@@ -310,9 +302,8 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
     {
         var isDirectory = Directory.Exists(filePath);
 
-        // Generated keys use minutes and seconds only, so two calls in the same second, or exactly
-        // an hour apart, get the same key.
-        if (string.IsNullOrEmpty(key)) key = $"config_{DateTime.Now:mmss}";
+        // Generated keys take a new Guid, so no two calls get the same key.
+        if (string.IsNullOrEmpty(key)) key = $"config_{Guid.NewGuid():N}";
 
         if (isDirectory)
         {

@@ -46,10 +46,13 @@ public class JsonConfigTests
     });
 
     [Fact]
-    public void ManyStaticLoadsSucceed()
+    public async Task ManyStaticLoadsSucceed()
     {
         JsonConfig<AppConfig>.Save(new AppConfig(), _path);
         for (var i = 0; i < 300; i++)
+        {
             Assert.NotNull(JsonConfig<AppConfig>.Load(_path));
+            Assert.NotNull(await JsonConfig<AppConfig>.LoadAsync(_path));
+        }
     }
 }

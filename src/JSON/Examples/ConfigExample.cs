@@ -16,7 +16,7 @@ namespace Config.JSON.Examples
         public static void TraditionalExample()
         {
             // 创建配置加载器实例
-            var loader = new JsonConfig<AppConfig>("config/app.config.json");
+            using var loader = new JsonConfig<AppConfig>("config/app.config.json");
             
             try
             {
