@@ -68,7 +68,7 @@ namespace Config.JSON
     /// 泛型配置接口
     /// </summary>
     /// <typeparam name="T"></typeparam>
-    public interface IMultiConfigControl<T> : IMultiConfigControlBase, IConfigControlBase, IConfigControl<T> where T : BaseConfig, new()
+    public interface IMultiConfigControl<T> : IMultiConfigControlBase, IConfigControl<T> where T : BaseConfig, new()
     {
         /// <summary>
         /// 获取所有配置
