@@ -257,7 +257,7 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
         lock (_configDictLock)
         {
             // Only a key already present is subject to mode; a new key is always added.
-            if (_configDict.TryGetValue(config.Key, out var oval))
+            if (_configDict.TryGetValue(config.Key, out var existingConfig))
             {
                 switch (mode)
                 {
@@ -269,7 +269,7 @@ public class ConfigLoader<T> : IConfigLoader<T> where T : BaseConfig, new()
                     case LoadMode.Merge:
                         // Merge keeps the existing instance and copies the new values into it, so
                         // held references see the update.
-                        oval.Merge(config);
+                        existingConfig.Merge(config);
                         return;
                     default:
                         return;
