@@ -70,11 +70,11 @@ namespace Config.JSON.Examples
             config.DebugMode = true;
             
             // 保存配置
-            ConfigManager.Save<AppConfig>(config, configPath, true);
+            ConfigManager.Save(config, configPath, true);
             Console.WriteLine("配置已保存");
             
             // 方式2：使用单例配置（静态类）
-            var singletonConfig = ConfigManager.GetConfig<AppConfig>(null);
+            var singletonConfig = ConfigManager.GetConfig<AppConfig>();
             
             // 使用和修改
             Console.WriteLine($"单例配置应用名称: {singletonConfig.AppName}");
@@ -82,7 +82,7 @@ namespace Config.JSON.Examples
             singletonConfig.MaxConnections = 20;
             
             // 保存单例配置
-            ConfigManager.SaveConfig<AppConfig>(singletonConfig, null);
+            ConfigManager.SaveConfig(singletonConfig);
         }
         
         /// <summary>
@@ -97,7 +97,7 @@ namespace Config.JSON.Examples
             // than this instance.
             var defaultConfig = new AppConfig();
             // 加载或创建默认配置
-            var config = ConfigExtensions.LoadOrCreate(defaultConfig, configPath);
+            var config = defaultConfig.LoadOrCreate(configPath);
             
             // 使用配置
             Console.WriteLine($"应用名称: {config.AppName}");
@@ -105,17 +105,17 @@ namespace Config.JSON.Examples
             // 修改并保存
             config.AppName = "通过扩展方法修改的应用";
             config.LastModified = DateTime.Now;
-            // A null path is passed here, so the save relies on a path already known to the config
+            // No path is passed here, so the save relies on a path already known to the config
             // object, not on configPath.
-            ConfigExtensions.SaveToFile(config, null);
+            config.SaveToFile();
             Console.WriteLine("配置已保存");
             
             // 复制配置
-            var newConfig = ConfigExtensions.DeepCopy(config);
+            var newConfig = config.DeepCopy();
             newConfig.AppName = "配置副本";
             
             // 从文件更新配置
-            ConfigExtensions.UpdateFromFile(newConfig, null);
+            newConfig.UpdateFromFile();
             Console.WriteLine($"更新后的应用名称: {newConfig.AppName}");
         }
         
@@ -135,7 +135,7 @@ namespace Config.JSON.Examples
             config.LastModified = DateTime.Now;
             
             // 异步保存配置
-            await ConfigExtensions.SaveToFileAsync(config, null);
+            await config.SaveToFileAsync();
             Console.WriteLine("配置已异步保存");
         }
         
